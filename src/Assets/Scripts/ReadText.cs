@@ -1,0 +1,56 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.UI;
+
+public class ReadText : MonoBehaviour
+{
+
+		
+		public Sprite mImg;
+		public string[] splitString;
+		// Use this for initialization
+		IEnumerator Start ()
+		{
+				
+				WWW w = new WWW (Constant.SPLASH_URL);
+				yield return w;
+				if (w.error != null) {
+						Debug.Log ("Error .. " + w.error);
+				} else {
+			
+						string ourData = w.text;
+
+						// Do splitting
+						splitString = ourData.Split (new char[] { '&' });
+						StartCoroutine (LoadImageFromURL (splitString [0]));
+
+				}
+
+		}
+	
+		IEnumerator LoadImageFromURL (string url)
+		{
+			
+				using (WWW www = new WWW(url)) {
+						
+						yield return www;
+						Debug.Log (www.text);
+						mImg = Sprite.Create (www.texture, new Rect (0, 0, www.texture.width, www.texture.height), new Vector2 (0, 0));
+				}
+
+		}
+	
+		public Sprite LoadImage ()
+		{
+				return mImg;
+		}
+
+		public void OnSplashClick ()
+		{
+				if (mImg != null) {
+						Application.OpenURL (splitString [1]);
+				} else {
+						Application.OpenURL (Constant.OFFLINE_SPLASH_URL);
+				}
+		}
+}
