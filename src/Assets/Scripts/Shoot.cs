@@ -37,6 +37,8 @@ public class Shoot : MonoBehaviour
 				gameoverCounter = 0;
 				isGameOver = false;
 				Constant.Head_Shoot = 0;
+				Constant.First_Shoot = false;
+				Constant.Deer_Death = false;
 				switch (number) {
 				case 1:
 						Constant.Total_Opp = Constant.No_Off_Opp_1;
