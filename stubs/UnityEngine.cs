@@ -99,8 +99,14 @@ namespace UnityEngine
 
 	public class Transform
 	{
-		public Vector3 position;
+		// A child (the deer's head) keeps its place on its parent as the parent moves and turns.
+		public Transform parent;
+		public Vector3 localPosition;
 		public Quaternion rotation = Quaternion.identity;
+		public Vector3 position {
+			get => parent == null ? localPosition : parent.position + parent.rotation * localPosition;
+			set => localPosition = parent == null ? value : new Quaternion (-parent.rotation.x, -parent.rotation.y, -parent.rotation.z, parent.rotation.w) * (value - parent.position);
+		}
 		public Vector3 forward => rotation * Vector3.forward;
 		public void Translate (float x, float y, float z) { position += rotation * new Vector3 (x, y, z); }
 		public void LookAt (Vector3 target) { rotation = Quaternion.LookRotation (target - position); }
