@@ -27,17 +27,18 @@ public static class Game
 		Constant.EXIT_URL = Environment.GetEnvironmentVariable ("EXIT_URL") ?? Constant.EXIT_URL;
 		Application.buildScene = Scenes.Build;
 		Application.Load ("Splash");
+		Application.Frame ();
 	}
 
-	// wait <seconds>, click <Method>, key <KeyCode>, aim <object name>, level <n> <gun>; each but wait runs one frame after it.
+	// wait <seconds>, click <Method>, key <KeyCode>, aim <object name>, level <n> <gun>; each ends with a frame.
 	public static void Command (string line)
 	{
 		string[] words = line.Split (' ', StringSplitOptions.RemoveEmptyEntries);
 		switch (words[0]) {
 		case "wait":
-			for (int i = 0; i < float.Parse (words[1]) * 60; i++)
+			for (int i = 1; i < float.Parse (words[1]) * 60; i++)
 				Application.Frame ();
-			return;
+			break;
 		case "click":
 			Application.Call (Active ().SelectMany (o => o.components).First (c => c.GetType ().GetMethod (words[1]) != null), words[1]);
 			break;
@@ -57,7 +58,11 @@ public static class Game
 		default:
 			throw new ArgumentException ("unknown command: " + words[0]);
 		}
+		string scene = Application.loadedLevelName;
 		Application.Frame ();
+		// A scene loaded at the end of that frame starts before the player sees it.
+		if (Application.loadedLevelName != scene)
+			Application.Frame ();
 	}
 
 	static GameObject[] Active () => Application.scene.Where (o => o.activeSelf).ToArray ();

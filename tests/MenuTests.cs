@@ -8,7 +8,8 @@ public class MenuTests : Play
 	public void SplashFillsThenGoesToMenu ()
 	{
 		Run ("wait 1.5");
-		Assert.Equal ("50", Find<Text> ("Percent").text);
+		// 91 frames of 180, with the one that Game.Start runs.
+		Assert.Equal ("51", Find<Text> ("Percent").text);
 		Assert.False (Find<Image> ("AdImage").gameObject.activeSelf);
 		Run ("wait 1.6");
 		Assert.Equal ("100", Find<Text> ("Percent").text);
@@ -23,6 +24,7 @@ public class MenuTests : Play
 	{
 		using (PromoServer server = new PromoServer ()) {
 			Constant.SPLASH_URL = server.url + "promo";
+			Application.Load ("Splash");
 			Run ("wait 3.1", "click OnSplashClick");
 		}
 		Sprite sprite = Find<Image> ("AdImage").sprite;
@@ -34,6 +36,7 @@ public class MenuTests : Play
 	public void FailedPromoOpensTheOfflinePage ()
 	{
 		Constant.SPLASH_URL = "YOUR_SPLASH_PROMO_URL";
+		Application.Load ("Splash");
 		Run ("wait 3.1", "click OnSplashClick");
 		Assert.Contains ("Error .. ", printed.ToString ());
 		Assert.Null (Find<Image> ("AdImage").sprite);
@@ -55,8 +58,7 @@ public class MenuTests : Play
 	[Fact]
 	public void MenuButtonsAndEscapeWithInterstitials ()
 	{
-		Application.Load ("Menu");
-		Run ("click MoreButton", "click RateButton", "key Escape");
+		Run ("wait 3.1", "click GoToMenu", "click MoreButton", "click RateButton", "key Escape");
 		Assert.Contains ("OpenURL https://play.google.com/store/apps/developer?id=Example%20Studio&hl=en", printed.ToString ());
 		Assert.Contains ("OpenURL https://play.google.com/store/apps/details?id=com.example.deer.hunting.sniper3d", printed.ToString ());
 		Assert.Equal ("ExitScene", Application.loadedLevelName);
