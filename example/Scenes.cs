@@ -74,8 +74,9 @@ public static class Scenes
 				Deer (body.gameObject.AddComponent<PlayerAI> (), body.gameObject, way);
 			if (level == 7 || level == 8) {
 				// SendMessage reaches only the object hit, so the head carries the deer's script too.
-				Collider head = Add<Collider> ("Deer" + i + "Head", new Vector3 (0, 1.5f, -1));
+				Collider head = Add<Collider> ("Deer" + i + "Head");
 				head.transform.parent = body.transform;
+				head.transform.localPosition = new Vector3 (0, 1.5f, -1);
 				head.radius = 0.4f;
 				head.gameObject.tag = "Deer_Head";
 				Deer (head.gameObject.AddComponent<PlayerAI> (), body.gameObject, way);

@@ -161,10 +161,12 @@ namespace UnityEngine
 	{
 		public Coroutine StartCoroutine (IEnumerator routine)
 		{
-			Coroutine coroutine = new Coroutine { routine = routine };
+			Coroutine coroutine = new Coroutine { routine = routine, owner = this };
 			Application.Step (coroutine);
 			return coroutine;
 		}
+
+		public void StopAllCoroutines () { Application.Stop (this); }
 
 		public static void print (object message) { Debug.Log (message); }
 
@@ -187,6 +189,7 @@ namespace UnityEngine
 	public class Coroutine
 	{
 		internal IEnumerator routine;
+		internal MonoBehaviour owner;
 		internal float resumeAt;
 		internal int frame;
 	}
@@ -366,6 +369,8 @@ namespace UnityEngine
 		}
 
 		static List<Component> Scripts () => scene.Where (o => o.activeSelf).SelectMany (o => o.components.OfType<MonoBehaviour> ()).ToList<Component> ();
+
+		internal static void Stop (MonoBehaviour owner) { coroutines.RemoveAll (c => c.owner == owner); }
 
 		// Runs the routine to its next yield, and says when it goes on.
 		internal static void Step (Coroutine coroutine)

@@ -26,6 +26,10 @@ public class LevelTests : Play
 		Assert.Equal (1, Param ("Deer1", "death"));
 		Assert.True (Find<AudioSource> ("DeathSound").isPlaying);
 		Assert.Equal ("1 / 4", Find<Text> ("Bullets").text);
+		// Shot before its walk begins, the deer stays down.
+		Vector3 at = Find<Animator> ("Deer1").transform.position;
+		Run ("wait 1.5");
+		Assert.Equal (at.x, Find<Animator> ("Deer1").transform.position.x);
 
 		Shoot ("Deer2");
 		Assert.Equal (0, Time.timeScale);

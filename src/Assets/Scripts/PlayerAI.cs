@@ -73,7 +73,7 @@ public class PlayerAI : MonoBehaviour {
 			}
 			break;
 		case 8:
-			if(Constant.First_Shoot){
+			if(Constant.First_Shoot && Speed > 0){
 				Player_Anim.SetFloat("run", 1);
 				Speed = 3.8f;
 				Player_Move = true;
@@ -113,7 +113,7 @@ public class PlayerAI : MonoBehaviour {
 				Game_Over_Counter = 0;
 				PlayerPrefs.SetInt("over", 1);
 				if(mLevel == 7 || mLevel == 8){
-					if(Constant.Head_Shoot == 1){
+					if(Constant.Head_Shoot > 0){
 						
 						PlayerPrefs.SetInt("over", 0);
 					}
@@ -199,6 +199,7 @@ public class PlayerAI : MonoBehaviour {
 	Player_Bullet_Death = true;
 	Player_Move = false;
 	Speed = 0.0f;
+	StopAllCoroutines();
 	
 }
 	private void RequestInterstitialAd()
