@@ -19,7 +19,6 @@ public class PlayerAI_Single : MonoBehaviour {
 		Player_Anim = Player.gameObject.GetComponent<Animator>();
 		Game_Over = false;
 		Is_Death = false;
-		Game_Over = false;
 		Game_Over_Counter = 0;
 		mLevel = PlayerPrefs.GetInt ("CurrentLevel");
 	}

@@ -35,7 +35,7 @@ public class SplashLoading : MonoBehaviour {
 		mImg_Ad.gameObject.SetActive(true);
 		mImg_Exit.gameObject.SetActive(true);
 	}
-		percent.text = (loadingBar.fillAmount * 100f).ToString("f0") + "";
+		percent.text = (loadingBar.fillAmount * 100f).ToString("f0");
 	}
 
 	public void GoToMenu(){
