@@ -4,7 +4,7 @@ public class MoveBullet : MonoBehaviour
 {
 		public bool Target_Collision;
 		public ParticleEmitter mParticle;
-		Vector3 mPrevs;
+		Vector3 mPrevPosition;
 		public float Bullet_Speed;
 		public GameObject MoveCamera;
 		public GameObject BloodParticle;
@@ -15,10 +15,10 @@ public class MoveBullet : MonoBehaviour
 		void Start ()
 		{
 				Target_Collision = false;
-				mPrevs = transform.position;
+				mPrevPosition = transform.position;
 				MoveCamera.gameObject.SetActive (true);
-				int number = PlayerPrefs.GetInt ("CurrentLevel");
-				switch (number) {
+				int level = PlayerPrefs.GetInt ("CurrentLevel");
+				switch (level) {
 				case 1:
 				case 2:
 				case 5:
@@ -49,13 +49,13 @@ public class MoveBullet : MonoBehaviour
 		// Update is called once per frame
 		void Update ()
 		{
-				mPrevs = transform.position;
+				mPrevPosition = transform.position;
 				mParticle.Simulate (Time.unscaledDeltaTime);
 				
 				transform.Translate (0, 0, -Bullet_Speed);
 				
 				
-				RaycastHit[] hit = Physics.RaycastAll (new Ray (mPrevs, (transform.position - mPrevs).normalized), (transform.position - mPrevs).magnitude);
+				RaycastHit[] hit = Physics.RaycastAll (new Ray (mPrevPosition, (transform.position - mPrevPosition).normalized), (transform.position - mPrevPosition).magnitude);
 				
 				for (int i = 0; i < hit.Length; i++) {
 						gameObject.SetActive(false);

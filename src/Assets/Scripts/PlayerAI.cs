@@ -119,9 +119,9 @@ public class PlayerAI : MonoBehaviour {
 					}
 				}
 				if(PlayerPrefs.GetInt("over")==1){
-					int temp = PlayerPrefs.GetInt("Tcoin");
-					temp +=298*mLevel;
-					PlayerPrefs.SetInt("Tcoin",temp);
+					int coins = PlayerPrefs.GetInt("Tcoin");
+					coins +=298*mLevel;
+					PlayerPrefs.SetInt("Tcoin",coins);
 				}
 				
 				

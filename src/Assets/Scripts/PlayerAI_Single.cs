@@ -39,9 +39,9 @@ public class PlayerAI_Single : MonoBehaviour {
 				Game_Over_Counter = 0;
 				PlayerPrefs.SetInt("over", 1);
 				if(PlayerPrefs.GetInt("over")==1){
-					int temp = PlayerPrefs.GetInt("Tcoin");
-					temp +=298*mLevel;
-					PlayerPrefs.SetInt("Tcoin",temp);
+					int coins = PlayerPrefs.GetInt("Tcoin");
+					coins +=298*mLevel;
+					PlayerPrefs.SetInt("Tcoin",coins);
 				}
 				ShowInterstitial();
 				Application.LoadLevel ("GameOver");

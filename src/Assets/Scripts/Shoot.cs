@@ -17,7 +17,7 @@ public class Shoot : MonoBehaviour
 		public int gameoverCounter;
 		public bool isGameOver;
 		public int Counter_Time_Manager;
-		private int total_bull;
+		private int total_bullet;
 		public Text mTime_text;
 		public Text mBullet_text;
 		public Text mKill_text;
@@ -32,14 +32,14 @@ public class Shoot : MonoBehaviour
 				RequestInterstitialAd();
 				delayTime = 1;
 				counter = 0;
-				int number = PlayerPrefs.GetInt ("CurrentLevel");
+				int level = PlayerPrefs.GetInt ("CurrentLevel");
 				Counter_Time_Manager = 0;
 				gameoverCounter = 0;
 				isGameOver = false;
 				Constant.Head_Shoot = 0;
 				Constant.First_Shoot = false;
 				Constant.Deer_Death = false;
-				switch (number) {
+				switch (level) {
 				case 1:
 						Constant.Total_Opp = Constant.No_Off_Opp_1;
 						Constant.Tota_Bullet = 2;
@@ -105,7 +105,7 @@ public class Shoot : MonoBehaviour
 						mKill_text.text = "Kill " + Constant.Total_Opp + " Deer in a Row";
 						break;
 				}
-				total_bull = Constant.Tota_Bullet;
+				total_bullet = Constant.Tota_Bullet;
 
 				if (PlayerPrefs.GetInt ("Gun") == 0) {
 						mGun [0].gameObject.SetActive (true);
@@ -134,7 +134,7 @@ public class Shoot : MonoBehaviour
 
 				
 				mTime_text.text = "00:" + Constant.Totat_Time;
-				mBullet_text.text = Constant.Tota_Bullet + " / " + total_bull;
+				mBullet_text.text = Constant.Tota_Bullet + " / " + total_bullet;
 
 				Counter_Time_Manager++;
 				if (Counter_Time_Manager % 60 == 0) {
